@@ -56,12 +56,12 @@ namespace GarvodorMaxisInclusionListExport
                 object peakOutline = GetProperty<object>(peakShape, "Outline");
                 IEnumerable isotopeCluster = GetProperty<IEnumerable>(peakOutline, "IsotopeCluster");
                 var enumerator = isotopeCluster.GetEnumerator();
-                // Only the first isotope is exported; later clusters are ignored.
+                // Only the first isotope is exported; later isotopes are ignored.
                 if (enumerator.MoveNext())
                 {
-                    object currentCluster = enumerator.Current;
-                    var currentMz = GetProperty<double>(currentCluster, "StartMZ");
-                    var endMz = GetProperty<double>(currentCluster, "EndMZ");
+                    object firstIsotope = enumerator.Current;
+                    var startMz = GetProperty<double>(firstIsotope, "StartMZ");
+                    var endMz = GetProperty<double>(firstIsotope, "EndMZ");
                     var meanRt = peak.Get<TimeSpan>("retentionTimeMean").TotalSeconds;
                     var minRt = PeakToExportFormat.ChooseMinimumRetentionTime(peak).TotalSeconds;
                     var maxRt = PeakToExportFormat.ChooseMaximumRetentionTime(peak).TotalSeconds;
@@ -71,7 +71,7 @@ namespace GarvodorMaxisInclusionListExport
                     // "#" rounds to whole seconds and prints nothing for zero, so a zero-width
                     // window yields an empty field; m/z keeps at most four decimals, e.g.
                     // 512.270861 becomes "512.2709".
-                    writer.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0:#}, {1:#}, {2:#.####}, {3:#.####}", meanRt, rtRange, currentMz, endMz));
+                    writer.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0:#}, {1:#}, {2:#.####}, {3:#.####}", meanRt, rtRange, startMz, endMz));
                 }
             }
         }
